@@ -1,0 +1,56 @@
+// The start: does the engine's part. It opens the splash scene, then reads lines of
+// "STEPS [KEY ...] [mouse=X,Y] [click=X,Y]" from standard input: it holds the keys for STEPS steps
+// of 0.02 s, puts the pointer at X,Y (pixels from the bottom-left) and hands one click at X,Y
+// (pixels from the top-left) to the next GUI pass. After each line it prints what the last GUI
+// pass drew, the sounds started and a status line. The scripts' own prints go to standard error.
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+Scenes.Register();
+Engine.Load("scene_Splash");
+for (string line; (line = Console.ReadLine()) != null; ) {
+	string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+	float[][] points;
+	int steps;
+	try {
+		steps = int.Parse(words[0]);
+		points = words.Skip(1).Where(w => w.Contains('=')).Select(w => w.Split('=')[1].Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray()).ToArray();
+	} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) {
+		Console.WriteLine("expected: STEPS [KEY ...] [mouse=X,Y] [click=X,Y]");
+		continue;
+	}
+	Input.Hold(words.Skip(1).Where(w => !w.Contains('=')));
+	foreach ((string word, float[] at) in words.Skip(1).Where(w => w.Contains('=')).Zip(points)) {
+		if (word.StartsWith("mouse=")) {
+			Input.MovePointer(at[0], at[1]);
+		} else {
+			GUI.click = (at[0], at[1]);
+		}
+	}
+	AudioSource.played.Clear();
+	for (int i = 0; i < steps; i++) {
+		Engine.Step();
+	}
+	foreach (var d in GUI.drawn) {
+		string value = d.kind == "texture" ? " alpha " + F(d.value) : d.kind == "toggle" ? (d.value == 1 ? " on" : " off") : d.kind == "slider" ? " value " + F(d.value) : "";
+		Console.WriteLine(d.kind + (d.text == null ? "" : " \"" + d.text.Replace("\n", "\\n") + "\"") + " at " + d.rect + value);
+	}
+	foreach (var s in AudioSource.played) {
+		Console.WriteLine("sound " + s.clip + " volume " + F(s.volume) + " pitch " + F(s.pitch));
+	}
+	string status = "scene " + Engine.scene;
+	MasterScript master = (MasterScript)GameObject.Find("_masterController")?.GetComponent("MasterScript");
+	if (master != null) {
+		status += " playing " + master.playing + " topMenu " + master.topMenu + " level " + master.currentLevelInt;
+	}
+	PlayerScript player = master?.playerScript;
+	if (player != null) {
+		status += " player " + player.transform.position + " fixedAxis " + player.fixedAxis + " localRot " + F(player.localRot) + " charge " + player.charge
+			+ " hasKey " + player.hasKey + " hasTeddy " + player.hasTeddy + " dying " + player.dying;
+	}
+	Console.WriteLine(status);
+}
+
+static string F(float f) => f.ToString("0.##", CultureInfo.InvariantCulture);
