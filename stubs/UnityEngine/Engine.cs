@@ -83,7 +83,7 @@ namespace UnityEngine {
 	}
 
 	public static class Time {
-		public static float time;
+		public static float time { get; internal set; }
 	}
 
 	public static class Screen {

@@ -83,10 +83,11 @@ namespace UnityEngine {
 		// Angles in 0..360 that rebuild this rotation through Euler.
 		public Vector3 eulerAngles {
 			get {
-				float m12 = 2 * (y * z - x * w), m02 = 2 * (x * z + y * w), m22 = 1 - 2 * (x * x + y * y);
-				float m10 = 2 * (x * y + z * w), m11 = 1 - 2 * (x * x + z * z), m00 = 1 - 2 * (y * y + z * z), m20 = 2 * (x * z - y * w);
-				double ex = System.Math.Asin(System.Math.Clamp(-m12, -1f, 1f)), ey, ez;
-				if (System.Math.Abs(m12) < 0.99999f) {
+				double qx = x, qy = y, qz = z, qw = w;
+				double m12 = 2 * (qy * qz - qx * qw), m02 = 2 * (qx * qz + qy * qw), m22 = 1 - 2 * (qx * qx + qy * qy);
+				double m10 = 2 * (qx * qy + qz * qw), m11 = 1 - 2 * (qx * qx + qz * qz), m00 = 1 - 2 * (qy * qy + qz * qz), m20 = 2 * (qx * qz - qy * qw);
+				double ex = System.Math.Atan2(-m12, System.Math.Sqrt(m10 * m10 + m11 * m11)), ey, ez;
+				if (System.Math.Abs(m12) < 0.999999) {
 					ey = System.Math.Atan2(m02, m22);
 					ez = System.Math.Atan2(m10, m11);
 				} else {
@@ -98,8 +99,8 @@ namespace UnityEngine {
 		}
 
 		static float Degrees(double radians) {
-			float d = (float)(radians * 180 / System.Math.PI) % 360;
-			return d < 0 ? d + 360 : d;
+			float d = (float)((radians * 180 / System.Math.PI + 360) % 360);
+			return d < 360 ? d : 0;
 		}
 
 		static Quaternion AngleAxis(float degrees, N.Vector3 axis) => From(N.Quaternion.CreateFromAxisAngle(axis, degrees * Mathf.PI / 180));
