@@ -81,7 +81,7 @@ public static class Scenes {
 		foreach (string clip in new[] { "idle", "idle2", "walk", "run", "rise", "riseB", "fall", "land" }) {
 			moves.AddClip(clip, 1);
 		}
-		Shown("Cube.001", model.transform, 0, 1, -5);
+		Shown("Cube.001", model.transform, 0, 1, -5).renderer.material.mainTexture = p.blackTex;
 		Shown("PlayerKey", player.transform, 0, 1.5f, -5);
 		Shown("Teddy", player.transform, 0, 1.5f, -5);
 
