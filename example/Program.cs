@@ -35,6 +35,9 @@ for (string line; (line = Console.ReadLine()) != null; ) {
 	}
 	foreach (var d in GUI.drawn) {
 		string value = d.kind == "texture" ? " alpha " + F(d.value) : d.kind == "toggle" ? (d.value == 1 ? " on" : " off") : d.kind == "slider" ? " value " + F(d.value) : "";
+		if (d.image is Texture2D swatch && swatch.width > 1) {
+			value += " colour " + swatch.applied[0];
+		}
 		Console.WriteLine(d.kind + (d.text == null ? "" : " \"" + d.text.Replace("\n", "\\n") + "\"") + " at " + d.rect + value);
 	}
 	foreach (var s in AudioSource.played) {

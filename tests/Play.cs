@@ -41,10 +41,30 @@ public abstract class Play {
 	protected static float Alpha(string texture) => GUI.drawn.Last(d => d.kind == "texture" && d.text == texture).value;
 	protected static bool Played(string clip) => AudioSource.played.Any(s => s.clip == clip);
 
-	// One GUI click on the centre of the control that the last pass drew with this text.
-	protected static void Click(string text, int nth = 0) {
-		var d = GUI.drawn.Where(d => d.kind != "texture" && d.text == text).ElementAt(nth);
-		GUI.click = (d.rect.x + d.rect.width / 2, d.rect.y + d.rect.height / 2);
+	// One GUI click on the control that the last pass drew with this text, then a step to show
+	// what it did.
+	protected static void Click(string text) => ClickOn(GUI.drawn.First(d => d.kind != "texture" && d.text == text).rect, 0.5f);
+
+	// The same on the nth slider, at this share of its width.
+	protected static void Slide(int nth, float across) => ClickOn(GUI.drawn.Where(d => d.kind == "slider").ElementAt(nth).rect, across);
+
+	static void ClickOn(Rect r, float across) {
+		GUI.click = (r.x + r.width * across, r.y + r.height / 2);
+		Steps(2);
+	}
+
+	protected static bool On(string toggle) => GUI.drawn.First(d => d.text == toggle).value == 1;
+
+	// In the level select: the wheel turned on to level n, chosen, then played.
+	protected static void PlayLevel(int n) {
+		for (int i = Master.currentLevelInt; i < n; i++) {
+			Steps(1, "right");
+			Steps(11);
+		}
+		Steps(90);
+		Steps(1, "return");
+		Steps(2);
+		Steps(1, "return");
 		Steps(1);
 	}
 
@@ -52,7 +72,7 @@ public abstract class Play {
 	protected static MasterScript Playing() {
 		MasterScript m = Main();
 		Click("Play");
-		Steps(100);
+		Steps(99);
 		Steps(1, "return");
 		Steps(1);
 		Assert.True(m.playing);
