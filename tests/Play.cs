@@ -36,6 +36,7 @@ public abstract class Play {
 	protected static MasterScript Master => (MasterScript)GameObject.Find("_masterController").GetComponent("MasterScript");
 	protected static PlayerScript Player => Master.playerScript;
 	protected static T Script<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+	protected static T[] All<T>(string name) where T : Component => Engine.objects.Where(o => o.name == name && o.InScene).Select(o => o.GetComponent<T>()).ToArray();
 
 	protected static bool Drew(string text) => GUI.drawn.Any(d => d.text == text);
 	protected static float Alpha(string texture) => GUI.drawn.Last(d => d.kind == "texture" && d.text == texture).value;
