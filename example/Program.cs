@@ -52,6 +52,12 @@ for (string line; (line = Console.ReadLine()) != null; ) {
 	if (player != null) {
 		status += " player " + player.transform.position + " fixedAxis " + player.fixedAxis + " localRot " + F(player.localRot) + " charge " + player.charge
 			+ " hasKey " + player.hasKey + " hasTeddy " + player.hasTeddy + " dying " + player.dying;
+		Animation moves = GameObject.Find("PlayerModel").animation;
+		status += " animation " + string.Join("+", new[] { "idle", "idle2", "walk", "run", "rise", "riseB", "fall", "land" }.Where(moves.IsPlaying));
+	}
+	Transform cam = GameObject.Find("Main Camera")?.transform;
+	if (cam != null) {
+		status += " camera " + cam.position + " " + cam.eulerAngles;
 	}
 	Console.WriteLine(status);
 }

@@ -68,6 +68,8 @@ namespace UnityEngine {
 		public string name;
 		public float speed = 1, normalizedTime, length;
 		internal bool playing;
+		// Seconds left of a fade-out; it stops when they run out.
+		internal float fading = -1;
 	}
 
 	public class Animation : Component {
@@ -81,28 +83,33 @@ namespace UnityEngine {
 		public bool IsPlaying(string name) => this[name]?.playing == true;
 
 		// The named clip plays, from its start unless it is playing already; the others stop.
-		public bool Play(string name) {
+		public bool Play(string name) => Start(name, 0);
+
+		// The same, but the others play on while they fade out.
+		public void CrossFade(string name) => CrossFade(name, 0.3f);
+		public void CrossFade(string name, float fadeLength) => Start(name, fadeLength);
+
+		bool Start(string name, float fadeLength) {
 			AnimationState s = this[name];
 			if (s == null) {
 				return false;
 			}
-			foreach (AnimationState other in states.Values.Where(o => o != s)) {
-				other.playing = false;
+			foreach (AnimationState other in states.Values.Where(o => o != s && o.playing)) {
+				other.fading = other.fading < 0 ? fadeLength : System.Math.Min(other.fading, fadeLength);
+				other.playing = other.fading > 0;
 			}
 			if (!s.playing) {
 				s.normalizedTime = 0;
 			}
 			s.playing = true;
+			s.fading = -1;
 			return true;
 		}
-
-		// No blending here: a cross-fade switches at once.
-		public void CrossFade(string name) => Play(name);
-		public void CrossFade(string name, float fadeLength) => Play(name);
 
 		public void Stop() {
 			foreach (AnimationState s in states.Values) {
 				s.playing = false;
+				s.fading = -1;
 				s.normalizedTime = 0;
 			}
 		}
@@ -110,12 +117,16 @@ namespace UnityEngine {
 		internal void Advance(float seconds) {
 			foreach (AnimationState s in states.Values.Where(s => s.playing)) {
 				s.normalizedTime += s.speed * seconds / s.length;
+				if (s.fading >= 0 && (s.fading -= seconds) <= 0) {
+					s.playing = false;
+					s.fading = -1;
+				}
 			}
 		}
 
 		internal override Component Copy() {
 			Animation a = (Animation)base.Copy();
-			a.states = states.Values.ToDictionary(s => s.name, s => new AnimationState { name = s.name, speed = s.speed, normalizedTime = s.normalizedTime, length = s.length, playing = s.playing });
+			a.states = states.Values.ToDictionary(s => s.name, s => new AnimationState { name = s.name, speed = s.speed, normalizedTime = s.normalizedTime, length = s.length, playing = s.playing, fading = s.fading });
 			return a;
 		}
 	}
