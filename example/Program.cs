@@ -16,7 +16,7 @@ for (string line; (line = Console.ReadLine()) != null; ) {
 	int steps;
 	try {
 		steps = int.Parse(words[0]);
-		points = words.Skip(1).Where(w => w.Contains('=')).Select(w => w.Split('=')[1].Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray()).ToArray();
+		points = words.Skip(1).Where(w => w.Contains('=')).Select(Point).ToArray();
 	} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) {
 		Console.WriteLine("expected: STEPS [KEY ...] [mouse=X,Y] [click=X,Y]");
 		continue;
@@ -63,3 +63,9 @@ for (string line; (line = Console.ReadLine()) != null; ) {
 }
 
 static string F(float f) => f.ToString("0.##", CultureInfo.InvariantCulture);
+
+// X,Y after the "=".
+static float[] Point(string word) {
+	float[] p = word.Split('=')[1].Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+	return p.Length == 2 ? p : throw new FormatException();
+}

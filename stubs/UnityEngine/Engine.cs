@@ -50,7 +50,7 @@ namespace UnityEngine {
 			GUI.BeginPass();
 			CallAll("OnGUI");
 			GUI.EndPass();
-			foreach (GameObject go in doomed.ToList()) {
+			foreach (GameObject go in doomed) {
 				go.Remove();
 			}
 			doomed.Clear();

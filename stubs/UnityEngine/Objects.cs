@@ -82,7 +82,7 @@ namespace UnityEngine {
 			foreach (Component c in components) {
 				copy.Attach(c.Copy());
 			}
-			foreach (Transform child in transform.children.ToList()) {
+			foreach (Transform child in transform.children) {
 				child.gameObject.Copy(copy.transform);
 			}
 			return copy;

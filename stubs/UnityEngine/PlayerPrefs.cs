@@ -22,12 +22,19 @@ namespace UnityEngine {
 		public static float GetFloat(string key) => GetFloat(key, 0);
 		public static float GetFloat(string key, float defaultValue) => Data.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
 
-		public static void SetInt(string key, int value) => Save(key, value);
-		public static void SetFloat(string key, float value) => Save(key, value);
+		public static void SetInt(string key, int value) {
+			Data[key] = value;
+			Save();
+		}
+
+		public static void SetFloat(string key, float value) {
+			Data[key] = value;
+			Save();
+		}
 
 		public static void DeleteAll() {
 			Data.Clear();
-			Save(null, null);
+			Save();
 		}
 
 		static Dictionary<string, object> Data {
@@ -42,11 +49,7 @@ namespace UnityEngine {
 			}
 		}
 
-		static void Save(string key, object value) {
-			if (key != null) {
-				Data[key] = value;
-			}
+		static void Save() =>
 			File.WriteAllLines(file, data.Select(p => p.Key + " " + (p.Value is int ? "int " : "float ") + ((System.IFormattable)p.Value).ToString(null, CultureInfo.InvariantCulture)));
-		}
 	}
 }
