@@ -45,7 +45,7 @@ public class MenuTests : Play {
 		Assert.Contains(GUI.drawn, d => d.text == "550%");
 		Click("Review Controls");
 		Click("Back");
-		Assert.False(File.ReadAllText(PlayerPrefs.path).Contains("GAMEVOL"));
+		Assert.DoesNotContain("GAMEVOL", File.ReadAllText(PlayerPrefs.path));
 		Click("Back");
 		Assert.Equal(QualityLevel.Beautiful, QualitySettings.currentLevel);
 		m = Main();
