@@ -8,12 +8,12 @@ public class LevelSelectTests : Play {
 
 	[Fact]
 	public void WheelHoldsTwelveNumberedItemsWithTheirSavedProgressAndBackLeadsToTheTitle() {
-		Main();
+		TitleMenu();
 		Click("Play");
-		Assert.False(GUI.drawn.Any(d => d.text.EndsWith("Teddies Found")));
+		Assert.DoesNotContain(GUI.drawn, d => d.text.EndsWith("Teddies Found"));
 		File.WriteAllText(PlayerPrefs.path, "LEVELSTATS3 int 1\nLEVELSTATS5 int 2\n");
 		PlayerPrefs.path = PlayerPrefs.path;
-		Main();
+		TitleMenu();
 		Click("Play");
 		Assert.True(Drew("2 Levels Completed") && Drew("1 Teddies Found"));
 		MenuItemScript[] items = Items;
@@ -34,7 +34,7 @@ public class LevelSelectTests : Play {
 
 	[Fact]
 	public void KeysStepTheWheelOneItemAPressSnappedAndHeldOnceEveryElevenSteps() {
-		MasterScript m = Main();
+		MasterScript m = TitleMenu();
 		Click("Play");
 		Steps(1, "left");
 		Assert.Equal(-90, m.currentMenuRot);
@@ -54,7 +54,7 @@ public class LevelSelectTests : Play {
 
 	[Fact]
 	public void PointerInAQuarterTurnsTheWheelOnceMovementAllowsItAndTheCameraFacesIt() {
-		MasterScript m = Main();
+		MasterScript m = TitleMenu();
 		Input.MovePointer(790, 300);
 		Steps(1);
 		Click("Play");
@@ -78,7 +78,7 @@ public class LevelSelectTests : Play {
 
 	[Fact]
 	public void ReturnPicksTheNearestItemLoadsItsLevelOnTheNextStepAndThenPlaysIt() {
-		MasterScript m = Main();
+		MasterScript m = TitleMenu();
 		Click("Play");
 		Steps(99);
 		PlayerScript first = Player;
@@ -100,7 +100,7 @@ public class LevelSelectTests : Play {
 
 	[Fact]
 	public void HoverGrowsAnItemAClickSelectsItAndASecondClickPlaysIt() {
-		MasterScript m = Main();
+		MasterScript m = TitleMenu();
 		Click("Play");
 		Steps(99);
 		MenuItemScript second = Items[1];
@@ -120,7 +120,7 @@ public class LevelSelectTests : Play {
 
 	[Fact]
 	public void PlayButtonGrowsUnderThePointerStartsPlayOnAClickAndHidesItsChildrenInPlay() {
-		MasterScript m = Main();
+		MasterScript m = TitleMenu();
 		Click("Play");
 		Steps(99);
 		Transform button = GameObject.Find("PlayButton").transform;

@@ -8,20 +8,20 @@ public class MenuTests : Play {
 	[Fact]
 	public void TitleMenuShowsNewLevelsUntilPlayAndSavesTheLevelCount() {
 		File.WriteAllText(PlayerPrefs.path, "LEVELCOUNT int 10\n");
-		Main();
+		TitleMenu();
 		Assert.True(Drew("logoTex") && Drew("Play") && Drew("Options") && Drew("About"));
 		Assert.True(Drew("New Levels Added!"));
 		Click("Play");
 		Click("Back");
 		Assert.False(Drew("New Levels Added!"));
 		Assert.Contains("LEVELCOUNT int 12", File.ReadAllText(PlayerPrefs.path));
-		Main();
+		TitleMenu();
 		Assert.False(Drew("New Levels Added!"));
 	}
 
 	[Fact]
 	public void ColourSlidersRepaintTheSwatchesAndTheChargedThingsOnTheNextStep() {
-		MasterScript m = Main();
+		MasterScript m = TitleMenu();
 		Click("Options");
 		Slide(3, 0.25f);
 		Texture cap = GameObject.Find("GreenCharger").transform.Find("Cylinder").GetComponent<Renderer>().material.mainTexture;
@@ -33,7 +33,7 @@ public class MenuTests : Play {
 
 	[Fact]
 	public void OptionsBackAppliesAndSavesEverySettingAndTheNextStartLoadsThem() {
-		MasterScript m = Main();
+		MasterScript m = TitleMenu();
 		Click("Options");
 		Slide(0, 0.5f);
 		Slide(6, 0.5f);
@@ -48,7 +48,7 @@ public class MenuTests : Play {
 		Assert.DoesNotContain("GAMEVOL", File.ReadAllText(PlayerPrefs.path));
 		Click("Back");
 		Assert.Equal(QualityLevel.Beautiful, QualitySettings.currentLevel);
-		m = Main();
+		m = TitleMenu();
 		Assert.Equal((true, true, 5.5f, 0.5f, 2f), (m.invertX, m.invertY, m.gameVolume, m.mouseSensitivity, m.gamePadSensitivity));
 		Assert.Equal(new Color(0.5f, 0.4f, 0.4f), m.redTex.GetPixel(49, 49));
 		Click("Options");
@@ -60,7 +60,7 @@ public class MenuTests : Play {
 
 	[Fact]
 	public void ExactlyOneAntiAliasToggleStaysOn() {
-		Main();
+		TitleMenu();
 		Click("Options");
 		Click("0x (Fast)");
 		Click("0x (Fast)");
@@ -72,7 +72,7 @@ public class MenuTests : Play {
 
 	[Fact]
 	public void ControlSheetFromOptionsAndHelpInPlayTogglesOncePerPress() {
-		Main();
+		TitleMenu();
 		Click("Options");
 		Click("Review Controls");
 		Assert.True(Drew("controlSheet") && Drew("Review Controls"));
@@ -99,7 +99,7 @@ public class MenuTests : Play {
 
 	[Fact]
 	public void AboutShowsTheCreditsAndOpensTheAddress() {
-		Main();
+		TitleMenu();
 		Click("About");
 		Assert.Contains(GUI.drawn, d => d.text.StartsWith("BOXGAME by Jane Doe"));
 		TextWriter before = Console.Out;
@@ -115,7 +115,7 @@ public class MenuTests : Play {
 	[Fact]
 	public void ClearSaveYesEmptiesThePrefsAndNoGoesBack() {
 		File.WriteAllText(PlayerPrefs.path, "LEVELSTATS1 int 2\nGAMEVOL float 3\n");
-		Main();
+		TitleMenu();
 		Click("Options");
 		Click("Clear saved settings and progress");
 		Click("No");
@@ -147,7 +147,7 @@ public class MenuTests : Play {
 
 	[Fact]
 	public void EachSoundEffectHasItsClipVolumeAndPitchScaledByTheVolumeSetting() {
-		MasterScript m = Main();
+		MasterScript m = TitleMenu();
 		m.gameVolume = 0.5f;
 		var expected = new (string effect, string clip, float volume, float pitch)[] {
 			("KEY", "keysound", 0.25f, 1), ("DIE", "diesound", 0.2f, 2), ("CHARGE", "chargesound", 0.15f, 1),
@@ -169,7 +169,7 @@ public class MenuTests : Play {
 
 	[Fact]
 	public void GameOpensBlackAndFadesInAndADeathFadesOutRespawnsThenFadesIn() {
-		Main();
+		TitleMenu();
 		Assert.Equal(1, Alpha("fadeTex"));
 		Steps(50);
 		Assert.InRange(Alpha("fadeTex"), 0.49f, 0.51f);

@@ -142,7 +142,7 @@ public class ObjectTests : Play {
 		Steps(1, "s");
 		Assert.False(m.playing);
 		Assert.Equal(2, PlayerPrefs.GetInt("LEVELSTATS2"));
-		m = Main();
+		m = TitleMenu();
 		Click("Play");
 		Assert.True(Drew("2 Levels Completed") && Drew("1 Teddies Found"));
 	}

@@ -27,7 +27,7 @@ public abstract class Play {
 	}
 
 	// scene_Main after its first step: the title menu.
-	protected static MasterScript Main() {
+	protected static MasterScript TitleMenu() {
 		Engine.Load("scene_Main");
 		Steps(1);
 		return Master;
@@ -71,7 +71,7 @@ public abstract class Play {
 
 	// From the title menu into play of the level already loaded.
 	protected static MasterScript Playing() {
-		MasterScript m = Main();
+		MasterScript m = TitleMenu();
 		Click("Play");
 		Steps(99);
 		Steps(1, "return");

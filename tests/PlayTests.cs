@@ -145,7 +145,7 @@ public class PlayTests : Play {
 
 	[Fact]
 	public void OnTheTitleMenuTheCameraEasesToItsOverview() {
-		Main();
+		TitleMenu();
 		Steps(900);
 		Assert.True(Near(new Vector3(-70, 100, -70), Cam.position, 0.05f));
 		Assert.True(Near(Quaternion.Euler(45, 45, 0) * new Vector3(0, 0, 1), Cam.TransformDirection(new Vector3(0, 0, 1)), 0.01f));
