@@ -78,9 +78,7 @@ public class LevelSelectTests : Play {
 
 	[Fact]
 	public void ReturnPicksTheNearestItemLoadsItsLevelOnTheNextStepAndThenPlaysIt() {
-		MasterScript m = TitleMenu();
-		Click("Play");
-		Steps(99);
+		MasterScript m = Wheel();
 		PlayerScript first = Player;
 		CamScript cam = Script<CamScript>("Main Camera");
 		Steps(1, "right");
@@ -100,9 +98,7 @@ public class LevelSelectTests : Play {
 
 	[Fact]
 	public void HoverGrowsAnItemAClickSelectsItAndASecondClickPlaysIt() {
-		MasterScript m = TitleMenu();
-		Click("Play");
-		Steps(99);
+		MasterScript m = Wheel();
 		MenuItemScript second = Items[1];
 		Input.MovePointer(660, 157);
 		Steps(2);
@@ -120,9 +116,7 @@ public class LevelSelectTests : Play {
 
 	[Fact]
 	public void PlayButtonGrowsUnderThePointerStartsPlayOnAClickAndHidesItsChildrenInPlay() {
-		MasterScript m = TitleMenu();
-		Click("Play");
-		Steps(99);
+		MasterScript m = Wheel();
 		Transform button = GameObject.Find("PlayButton").transform;
 		Input.MovePointer(400, 73);
 		Steps(1);

@@ -69,11 +69,17 @@ public abstract class Play {
 		Steps(1);
 	}
 
-	// From the title menu into play of the level already loaded.
-	protected static MasterScript Playing() {
+	// From the title menu to the level select, once the camera has turned to the wheel.
+	protected static MasterScript Wheel() {
 		MasterScript m = TitleMenu();
 		Click("Play");
 		Steps(99);
+		return m;
+	}
+
+	// From there into play of the level already loaded.
+	protected static MasterScript Playing() {
+		MasterScript m = Wheel();
 		Steps(1, "return");
 		Steps(1);
 		Assert.True(m.playing);
