@@ -12,17 +12,17 @@ Scenes.Register();
 Engine.Load("scene_Splash");
 for (string line; (line = Console.ReadLine()) != null; ) {
 	string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-	float[][] points;
+	(string word, float[] at)[] points;
 	int steps;
 	try {
 		steps = int.Parse(words[0]);
-		points = words.Skip(1).Where(w => w.Contains('=')).Select(Point).ToArray();
+		points = words.Skip(1).Where(w => w.Contains('=')).Select(w => (w, Point(w))).ToArray();
 	} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) {
 		Console.WriteLine("expected: STEPS [KEY ...] [mouse=X,Y] [click=X,Y]");
 		continue;
 	}
 	Input.Hold(words.Skip(1).Where(w => !w.Contains('=')));
-	foreach ((string word, float[] at) in words.Skip(1).Where(w => w.Contains('=')).Zip(points)) {
+	foreach ((string word, float[] at) in points) {
 		if (word.StartsWith("mouse=")) {
 			Input.MovePointer(at[0], at[1]);
 		} else {
