@@ -48,11 +48,12 @@ for (string line; (line = Console.ReadLine()) != null; ) {
 	if (master != null) {
 		status += " playing " + master.playing + " topMenu " + master.topMenu + " level " + master.currentLevelInt;
 	}
+	// Between a level's removal and its successor's arrival, the master still holds the old player.
 	PlayerScript player = master?.playerScript;
-	if (player != null) {
+	Animation moves = GameObject.Find("PlayerModel")?.animation;
+	if (player != null && moves != null) {
 		status += " player " + player.transform.position + " fixedAxis " + player.fixedAxis + " localRot " + F(player.localRot) + " charge " + player.charge
 			+ " hasKey " + player.hasKey + " hasTeddy " + player.hasTeddy + " dying " + player.dying;
-		Animation moves = GameObject.Find("PlayerModel").animation;
 		status += " animation " + string.Join("+", new[] { "idle", "idle2", "walk", "run", "rise", "riseB", "fall", "land" }.Where(moves.IsPlaying));
 	}
 	Transform cam = GameObject.Find("Main Camera")?.transform;

@@ -39,12 +39,13 @@ public static class Scenes {
 
 		new GameObject("KongregateAPI").AddComponent<KongregateAPI>();
 
-		// Straight below the wheel's centre, so the level-select camera always sees it.
-		GameObject play = Shown("PlayButton", null, 0, -20, 0);
+		// Straight above the wheel's centre, so the level-select camera always sees it, and above
+		// the wheel, so no ray through its pixels meets an item.
+		GameObject play = Shown("PlayButton", null, 0, 15, 0);
 		Box(play, 12, 8, 4, 8);
 		play.AddComponent<PlayButtonScript>();
-		Shown("PlayLabelShadow", Shown("PlayLabel", play.transform, 0, -19, -4).transform, 0, -19, -4);
-		Shown("PlayArrowShadow", Shown("PlayArrow", play.transform, 0, -21, -4).transform, 0, -21, -4);
+		Shown("PlayLabelShadow", Shown("PlayLabel", play.transform, 0, 16, -4).transform, 0, 16, -4);
+		Shown("PlayArrowShadow", Shown("PlayArrow", play.transform, 0, 14, -4).transform, 0, 14, -4);
 	}
 
 	// One wheel item: a box with its number on seven text meshes, and a teddy.

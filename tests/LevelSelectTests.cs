@@ -115,14 +115,19 @@ public class LevelSelectTests : Play {
 	}
 
 	[Fact]
-	public void PlayButtonGrowsUnderThePointerStartsPlayOnAClickAndHidesItsChildrenInPlay() {
+	public void PlayButtonGrowsUnderThePointerPlaysTheChosenLevelOnAClickAndHidesItsChildrenInPlay() {
 		MasterScript m = Wheel();
 		Transform button = GameObject.Find("PlayButton").transform;
-		Input.MovePointer(400, 73);
+		Input.MovePointer(660, 157);
+		Steps(3);
+		Steps(1, "mouse0");
+		Steps(5);
+		Input.MovePointer(400, 475);
 		Steps(1);
 		Assert.Equal(1.45f, button.localScale.x, 3);
 		Steps(1, "mouse0");
 		Assert.True(m.playing);
+		Assert.Equal(2, m.currentLevelInt);
 		Steps(1);
 		Renderer[] parts = button.Cast<Transform>().SelectMany(c => c.Cast<Transform>().Append(c)).Select(t => t.GetComponent<Renderer>()).ToArray();
 		Assert.Equal(4, parts.Length);
