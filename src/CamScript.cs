@@ -174,10 +174,11 @@ public class CamScript : MonoBehaviour {
 				theResult += (Vector3)theTargets[x]*theValue;
 				theWeight += theValue;
 			}
-			// With no target in range theWeight is 0 and the result holds no usable position.
-			theResult /= theWeight;
-			
-			targetPos = theResult;
+			// With no target in range theWeight is 0, so the camera keeps its last target.
+			if(theWeight > 0){
+				theResult /= theWeight;
+				targetPos = theResult;
+			}
 			Debug.DrawLine(thePlayer.transform.position,theResult);
 			transform.position = thePlayer.transform.position;
 			transform.LookAt(targetPos,thePlayer.transform.up);

@@ -89,7 +89,7 @@ public class PlayTests : Play {
 	}
 
 	[Fact]
-	public void CameraFollowsTenBackLookingAtTheNearTargetsAndEasesIn() {
+	public void CameraFollowsTenBackLookingAtTheNearTargetsAndEasesInKeepingItsLookWithNoneInReach() {
 		Playing();
 		Vector3 before = Cam.position;
 		Steps(1);
@@ -105,6 +105,10 @@ public class PlayTests : Play {
 		Vector3 look = near.Aggregate(Vector3.zero, (sum, p) => sum + p.t * p.weight) / near.Sum(p => p.weight);
 		Assert.Equal(3, near.Length);
 		Assert.True(Near((look - At).normalized, Cam.TransformDirection(new Vector3(0, 0, 1)), 0.001f));
+		Script<CamScript>("Main Camera").camTargets.Clear();
+		Steps(400);
+		Assert.True(Near((look - At).normalized, Cam.TransformDirection(new Vector3(0, 0, 1)), 0.001f));
+		Assert.Equal(10, (Cam.position - At).magnitude, 1);
 	}
 
 	[Fact]
