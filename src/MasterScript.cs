@@ -478,7 +478,7 @@ public class MasterScript : MonoBehaviour {
 		
 		tempColor.a = conceptAlpha;
 		GUI.color = tempColor;
-		
+		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), conceptImg);
 		GUI.color = currentColor;
 		
 		if (topMenu) {
