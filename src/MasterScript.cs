@@ -207,7 +207,7 @@ public class MasterScript : MonoBehaviour {
 				
 				// Grab saved stats - if 1 the level has been done before, if 2 then the level + teddy has been
 				// done. If 0 then it hasn't
-				int levelCheck = PlayerPrefs.GetInt("LEVELSTATS" + (i + 1), (int)(0));
+				int levelCheck = PlayerPrefs.GetInt("LEVELSTATS" + (i + 1), 0);
 				
 				if (levelCheck == 1) {
 					msc.levelDone = true;
@@ -912,78 +912,78 @@ public class MasterScript : MonoBehaviour {
 	private void loadTiems () {
 		// Defaults here match the field initialisers, so a missing key gives the same state as
 		// "Reset settings to default".
-		invertX = PlayerPrefs.GetInt("INVERTX", (int)(0)) == 0 ? false : true;
-		invertY = PlayerPrefs.GetInt("INVERTY", (int)(0)) == 0 ? false : true;
-		mouseSensitivity = PlayerPrefs.GetFloat("MOUSESENSE", (float)(1));
-		gamePadSensitivity = PlayerPrefs.GetFloat("PADSENSE", (float)(1));
+		invertX = PlayerPrefs.GetInt("INVERTX", 0) == 0 ? false : true;
+		invertY = PlayerPrefs.GetInt("INVERTY", 0) == 0 ? false : true;
+		mouseSensitivity = PlayerPrefs.GetFloat("MOUSESENSE", 1);
+		gamePadSensitivity = PlayerPrefs.GetFloat("PADSENSE", 1);
 		
-		sliderR = PlayerPrefs.GetFloat("SLIDER_R", (float)(0.8f));
-		sliderG = PlayerPrefs.GetFloat("SLIDER_G", (float)(0.4f));
-		sliderB = PlayerPrefs.GetFloat("SLIDER_B", (float)(0.4f));
+		sliderR = PlayerPrefs.GetFloat("SLIDER_R", 0.8f);
+		sliderG = PlayerPrefs.GetFloat("SLIDER_G", 0.4f);
+		sliderB = PlayerPrefs.GetFloat("SLIDER_B", 0.4f);
 		
-		sliderBR = PlayerPrefs.GetFloat("SLIDER_BR", (float)(0.4f));
-		sliderBG = PlayerPrefs.GetFloat("SLIDER_BG", (float)(0.8f));
-		sliderBB = PlayerPrefs.GetFloat("SLIDER_BB", (float)(0.4f));
+		sliderBR = PlayerPrefs.GetFloat("SLIDER_BR", 0.4f);
+		sliderBG = PlayerPrefs.GetFloat("SLIDER_BG", 0.8f);
+		sliderBB = PlayerPrefs.GetFloat("SLIDER_BB", 0.4f);
 		
-		gameVolume = PlayerPrefs.GetFloat("GAMEVOL", (float)(1));
+		gameVolume = PlayerPrefs.GetFloat("GAMEVOL", 1);
 		
-		Q1 = PlayerPrefs.GetInt("QUAL1", (int)(0)) == 0 ? false : true;
+		Q1 = PlayerPrefs.GetInt("QUAL1", 0) == 0 ? false : true;
 		// QUAL2 defaults to 1, so with no saved settings exactly one quality flag is set.
-		Q2 = PlayerPrefs.GetInt("QUAL2", (int)(1)) == 0 ? false : true;
-		Q3 = PlayerPrefs.GetInt("QUAL3", (int)(0)) == 0 ? false : true;
-		Q4 = PlayerPrefs.GetInt("QUAL4", (int)(0)) == 0 ? false : true;
-		Q5 = PlayerPrefs.GetInt("QUAL5", (int)(0)) == 0 ? false : true;
+		Q2 = PlayerPrefs.GetInt("QUAL2", 1) == 0 ? false : true;
+		Q3 = PlayerPrefs.GetInt("QUAL3", 0) == 0 ? false : true;
+		Q4 = PlayerPrefs.GetInt("QUAL4", 0) == 0 ? false : true;
+		Q5 = PlayerPrefs.GetInt("QUAL5", 0) == 0 ? false : true;
 	}
 	
 	private void saveTiems () {
 		if (invertX) {
-			PlayerPrefs.SetInt("INVERTX", (int)(1));
+			PlayerPrefs.SetInt("INVERTX", 1);
 		} else {
-			PlayerPrefs.SetInt("INVERTX", (int)(0));
+			PlayerPrefs.SetInt("INVERTX", 0);
 		}
 		if (invertY) {
-			PlayerPrefs.SetInt("INVERTY", (int)(1));
+			PlayerPrefs.SetInt("INVERTY", 1);
 		} else {
-			PlayerPrefs.SetInt("INVERTY", (int)(0));
+			PlayerPrefs.SetInt("INVERTY", 0);
 		}
 		
-		PlayerPrefs.SetFloat("MOUSESENSE", (float)(mouseSensitivity));
-		PlayerPrefs.SetFloat("PADSENSE", (float)(gamePadSensitivity));
+		PlayerPrefs.SetFloat("MOUSESENSE", mouseSensitivity);
+		PlayerPrefs.SetFloat("PADSENSE", gamePadSensitivity);
 		
-		PlayerPrefs.SetFloat("SLIDER_R", (float)(sliderR));
-		PlayerPrefs.SetFloat("SLIDER_G", (float)(sliderG));
-		PlayerPrefs.SetFloat("SLIDER_B", (float)(sliderB));
+		PlayerPrefs.SetFloat("SLIDER_R", sliderR);
+		PlayerPrefs.SetFloat("SLIDER_G", sliderG);
+		PlayerPrefs.SetFloat("SLIDER_B", sliderB);
 		
-		PlayerPrefs.SetFloat("SLIDER_BR", (float)(sliderBR));
-		PlayerPrefs.SetFloat("SLIDER_BG", (float)(sliderBG));
-		PlayerPrefs.SetFloat("SLIDER_BB", (float)(sliderBB));
+		PlayerPrefs.SetFloat("SLIDER_BR", sliderBR);
+		PlayerPrefs.SetFloat("SLIDER_BG", sliderBG);
+		PlayerPrefs.SetFloat("SLIDER_BB", sliderBB);
 		
-		PlayerPrefs.SetFloat("GAMEVOL", (float)(gameVolume));
+		PlayerPrefs.SetFloat("GAMEVOL", gameVolume);
 		
 		if (Q1) {
-			PlayerPrefs.SetInt("QUAL1", (int)(1));
+			PlayerPrefs.SetInt("QUAL1", 1);
 		} else {
-			PlayerPrefs.SetInt("QUAL1", (int)(0));
+			PlayerPrefs.SetInt("QUAL1", 0);
 		}
 		if (Q2) {
-			PlayerPrefs.SetInt("QUAL2", (int)(1));
+			PlayerPrefs.SetInt("QUAL2", 1);
 		} else {
-			PlayerPrefs.SetInt("QUAL2", (int)(0));
+			PlayerPrefs.SetInt("QUAL2", 0);
 		}
 		if (Q3) {
-			PlayerPrefs.SetInt("QUAL3", (int)(1));
+			PlayerPrefs.SetInt("QUAL3", 1);
 		} else {
-			PlayerPrefs.SetInt("QUAL3", (int)(0));
+			PlayerPrefs.SetInt("QUAL3", 0);
 		}
 		if (Q4) {
-			PlayerPrefs.SetInt("QUAL4", (int)(1));
+			PlayerPrefs.SetInt("QUAL4", 1);
 		} else {
-			PlayerPrefs.SetInt("QUAL4", (int)(0));
+			PlayerPrefs.SetInt("QUAL4", 0);
 		}
 		if (Q5) {
-			PlayerPrefs.SetInt("QUAL5", (int)(1));
+			PlayerPrefs.SetInt("QUAL5", 1);
 		} else {
-			PlayerPrefs.SetInt("QUAL5", (int)(0));
+			PlayerPrefs.SetInt("QUAL5", 0);
 		}
 	
 	}
