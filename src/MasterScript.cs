@@ -134,7 +134,7 @@ public class MasterScript : MonoBehaviour {
 		}
 		
 		// Load saved settings
-		loadTiems();
+		loadSettings();
 		
 		// Start game with fade in :D
 		fading = true;
@@ -166,7 +166,7 @@ public class MasterScript : MonoBehaviour {
 			playerScript = (PlayerScript)p.GetComponent("PlayerScript");
 		}
 		
-		// Set antialiasing settings, all sorted by loadTiems()
+		// Set antialiasing settings, all sorted by loadSettings()
 	    if (Q1) {
 	        QualitySettings.currentLevel = QualityLevel.Fast;
 	    }
@@ -640,7 +640,7 @@ public class MasterScript : MonoBehaviour {
 				    }
 				    print (QualitySettings.currentLevel);
 					
-					saveTiems();
+					saveSettings();
 					currentTopMenu = "TOP";
 				}
 			}
@@ -909,7 +909,7 @@ public class MasterScript : MonoBehaviour {
 		}
 	}
 	
-	private void loadTiems () {
+	private void loadSettings () {
 		// Defaults here match the field initialisers, so a missing key gives the same state as
 		// "Reset settings to default".
 		invertX = PlayerPrefs.GetInt("INVERTX", 0) == 0 ? false : true;
@@ -935,7 +935,7 @@ public class MasterScript : MonoBehaviour {
 		Q5 = PlayerPrefs.GetInt("QUAL5", 0) == 0 ? false : true;
 	}
 	
-	private void saveTiems () {
+	private void saveSettings () {
 		if (invertX) {
 			PlayerPrefs.SetInt("INVERTX", 1);
 		} else {
