@@ -15,31 +15,30 @@ public class MenuItemScript : MonoBehaviour {
 	void Start () {
 		// All seven text children must exist, or Find returns null and this throws.
 		Transform searcher = transform.Find("TextA");
-		TextMesh bob = (TextMesh)searcher.gameObject.GetComponent("TextMesh");
-		bob.text = menuNumber.ToString();
+		TextMesh textMesh = (TextMesh)searcher.gameObject.GetComponent("TextMesh");
+		textMesh.text = menuNumber.ToString();
 		searcher = transform.Find("TextB");
-		bob = (TextMesh)searcher.gameObject.GetComponent("TextMesh");
-		bob.text = menuNumber.ToString();
+		textMesh = (TextMesh)searcher.gameObject.GetComponent("TextMesh");
+		textMesh.text = menuNumber.ToString();
 		searcher = transform.Find("TextC");
-		bob = (TextMesh)searcher.gameObject.GetComponent("TextMesh");
-		bob.text = menuNumber.ToString();
+		textMesh = (TextMesh)searcher.gameObject.GetComponent("TextMesh");
+		textMesh.text = menuNumber.ToString();
 		searcher = transform.Find("TextBB");
-		bob = (TextMesh)searcher.gameObject.GetComponent("TextMesh");
-		bob.text = menuNumber.ToString();
+		textMesh = (TextMesh)searcher.gameObject.GetComponent("TextMesh");
+		textMesh.text = menuNumber.ToString();
 		searcher = transform.Find("TextCC");
-		bob = (TextMesh)searcher.gameObject.GetComponent("TextMesh");
-		bob.text = menuNumber.ToString();
+		textMesh = (TextMesh)searcher.gameObject.GetComponent("TextMesh");
+		textMesh.text = menuNumber.ToString();
 		searcher = transform.Find("TextBBB");
-		bob = (TextMesh)searcher.gameObject.GetComponent("TextMesh");
-		bob.text = menuNumber.ToString();
+		textMesh = (TextMesh)searcher.gameObject.GetComponent("TextMesh");
+		textMesh.text = menuNumber.ToString();
 		searcher = transform.Find("TextCCC");
-		bob = (TextMesh)searcher.gameObject.GetComponent("TextMesh");
-		bob.text = menuNumber.ToString();
+		textMesh = (TextMesh)searcher.gameObject.GetComponent("TextMesh");
+		textMesh.text = menuNumber.ToString();
 		
 		GameObject go = GameObject.Find("_masterController");
 		masterScript = (MasterScript)go.GetComponent("MasterScript");
-		Transform searcher2 = transform.Find("TeddyMesh");
-		teddy = searcher2.gameObject;
+		teddy = transform.Find("TeddyMesh").gameObject;
 		
 		if (levelDone) {
 			renderer.material = boxMatDone;
