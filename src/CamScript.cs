@@ -233,8 +233,8 @@ public class CamScript : MonoBehaviour {
 		Ray theRay = camera.ScreenPointToRay(new Vector3(Input.mousePosition.x,Input.mousePosition.y,0));
 		RaycastHit hit = new RaycastHit();
 		// Layer 11 holds selectable menu items.
-		int input = 1<<11;
-		if(Physics.Raycast(theRay,out hit,50,input)){
+		int layerMask = 1<<11;
+		if(Physics.Raycast(theRay,out hit,50,layerMask)){
 			// Hovering enlarges an item to 1.3; a click only starts play on an item already
 			// enlarged by an earlier hover.
 			if(!Input.GetButton("LeftMouse")){
@@ -248,8 +248,8 @@ public class CamScript : MonoBehaviour {
 			}
 		}
 		// Layer 12 items only enlarge on hover and never start play.
-		input = 1<<12;
-		if(Physics.Raycast(theRay,out hit,50,input)){
+		layerMask = 1<<12;
+		if(Physics.Raycast(theRay,out hit,50,layerMask)){
 			if(!Input.GetButton("LeftMouse")){
 			hit.collider.gameObject.transform.localScale = new Vector3(1.5f,1.5f,1.5f);
 			}
