@@ -158,7 +158,7 @@ public class CamScript : MonoBehaviour {
 				float theDistance = Mathf.Sqrt(xx*xx+yy*yy+zz*zz);
 				
 				if(theDistance < 10){
-					theTargets.Add((Vector3)camTargets[i]);
+					theTargets.Add(camTargets[i]);
 					theDistances.Add(theDistance);
 				}
 
