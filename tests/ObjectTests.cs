@@ -155,8 +155,9 @@ public class ObjectTests : Play {
 		Quaternion last = trail.rotation;
 		for (int i = 0; i < 120; i++) {
 			Steps(1);
-			float dot = Math.Abs(last.x * trail.rotation.x + last.y * trail.rotation.y + last.z * trail.rotation.z + last.w * trail.rotation.w);
-			turns.Add((float)(2 * Math.Acos(Math.Min(1, dot))));
+			// The angle from the turn's own vector part: acos of a dot product near 1 loses small turns.
+			var turn = System.Numerics.Quaternion.Conjugate(new System.Numerics.Quaternion(last.x, last.y, last.z, last.w)) * new System.Numerics.Quaternion(trail.rotation.x, trail.rotation.y, trail.rotation.z, trail.rotation.w);
+			turns.Add((float)(2 * Math.Asin(Math.Min(1, Math.Sqrt(turn.X * turn.X + turn.Y * turn.Y + turn.Z * turn.Z)))));
 			last = trail.rotation;
 		}
 		List<int> picks = Enumerable.Range(1, turns.Count - 1).Where(i => Math.Abs(turns[i] / turns[i - 1] - 0.9f) > 0.02f).ToList();
