@@ -156,8 +156,8 @@ public class ObjectTests : Play {
 		for (int i = 0; i < 120; i++) {
 			Steps(1);
 			// The angle from the turn's own vector part: acos of a dot product near 1 loses small turns.
-			var turn = System.Numerics.Quaternion.Conjugate(new System.Numerics.Quaternion(last.x, last.y, last.z, last.w)) * new System.Numerics.Quaternion(trail.rotation.x, trail.rotation.y, trail.rotation.z, trail.rotation.w);
-			turns.Add((float)(2 * Math.Asin(Math.Min(1, Math.Sqrt(turn.X * turn.X + turn.Y * turn.Y + turn.Z * turn.Z)))));
+			Quaternion turn = new Quaternion(-last.x, -last.y, -last.z, last.w) * trail.rotation;
+			turns.Add((float)(2 * Math.Asin(Math.Min(1, Math.Sqrt(turn.x * turn.x + turn.y * turn.y + turn.z * turn.z)))));
 			last = trail.rotation;
 		}
 		List<int> picks = Enumerable.Range(1, turns.Count - 1).Where(i => Math.Abs(turns[i] / turns[i - 1] - 0.9f) > 0.02f).ToList();
